@@ -1,6 +1,7 @@
 // stand-in for GTA V with Script Hook V .NET: the members the script calls, and the game loop
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -14,7 +15,7 @@ namespace GTA.Math
         public Vector3(float x, float y, float z) { X = x; Y = y; Z = z; }
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static Vector3 operator *(Vector3 a, float f) => new Vector3(a.X * f, a.Y * f, a.Z * f);
-        public float DistanceTo(Vector3 b) => (float)System.Math.Sqrt((X - b.X) * (X - b.X) + (Y - b.Y) * (Y - b.Y) + (Z - b.Z) * (Z - b.Z));
+        public float DistanceTo(Vector3 b) { var d = this + b * -1; return (float)System.Math.Sqrt(d.X * d.X + d.Y * d.Y + d.Z * d.Z); }
         public override string ToString() => X + " " + Y + " " + Z;
     }
 }
@@ -23,10 +24,7 @@ namespace GTA.Native
 {
     public enum Hash { SET_PED_TO_RAGDOLL }
 
-    public static class Function
-    {
-        public static void Call(Hash hash, params object[] args) => Console.WriteLine(args[0] + " ragdolls");
-    }
+    public static class Function { public static void Call(Hash hash, params object[] args) => Console.WriteLine(args[0] + " ragdolls"); }
 }
 
 namespace GTA
@@ -85,8 +83,7 @@ namespace GTA
 
         public T GetValue<T>(string section, string name, T defaultValue)
         {
-            return !values.TryGetValue(section + "/" + name, out string value) ? defaultValue
-                : typeof(T).IsEnum ? (T)Enum.Parse(typeof(T), value) : (T)Convert.ChangeType(value, typeof(T));
+            return values.TryGetValue(section + "/" + name, out string value) ? (T)TypeDescriptor.GetConverter(typeof(T)).ConvertFromString(value) : defaultValue;
         }
     }
 
@@ -112,8 +109,8 @@ namespace GTA
     public static class World
     {
         public static List<Entity> Entities = new List<Entity>();
-        public static Ped[] GetNearbyPeds(Ped ped, float radius) => Near<Ped>(ped, radius);
-        public static Vehicle[] GetNearbyVehicles(Ped ped, float radius) => Near<Vehicle>(ped, radius);
-        static T[] Near<T>(Ped ped, float radius) where T : Entity => Entities.OfType<T>().Where(e => e != ped && e.Position.DistanceTo(ped.Position) <= radius).ToArray();
+        public static Ped[] GetNearbyPeds(Ped ped, float radius) => Near(ped, radius).OfType<Ped>().ToArray();
+        public static Vehicle[] GetNearbyVehicles(Ped ped, float radius) => Near(ped, radius).OfType<Vehicle>().ToArray();
+        static IEnumerable<Entity> Near(Ped ped, float radius) => Entities.Where(e => e != ped && e.Position.DistanceTo(ped.Position) <= radius);
     }
 }
