@@ -113,9 +113,8 @@ public class Skyrim_Shout : Script
 
     void shoutVeh(Ped player, Vehicle veh)
     {
-        // Vehicles get ten less than peds: 100 gives 90. Below 10 this turns negative, so at the
-        // minimum of 5 the force of -5 points back toward the player.
-        float new_shout = shout_strength - 10;
+        // Vehicles get ten less than peds: 100 gives 90. At 10 or below they get no push at all.
+        float new_shout = Math.Max(shout_strength - 10, 0);
 
         veh.ApplyForce(player.ForwardVector * new_shout);
 
