@@ -13,7 +13,7 @@ public class Skyrim_Shout : Script
     Keys decrease;
     int shout_strength;
     int shout_radius;
-    Ped player = Game.Player.Character;
+    Ped player => Game.Player.Character;
 
     public Skyrim_Shout()
     {

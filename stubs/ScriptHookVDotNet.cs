@@ -43,11 +43,12 @@ namespace GTA
             while ((line = Console.ReadLine()) != null)
             {
                 string[] w = line.Split(' ');
-                if (w.Length == 4 && (w[0] == "ped" || w[0] == "vehicle"))
+                if (w.Length == 4 && (w[0] == "ped" || w[0] == "vehicle" || w[0] == "player"))
                 {
-                    Entity e = w[0] == "ped" ? new Ped() : (Entity)new Vehicle();
+                    Entity e = w[0] == "vehicle" ? new Vehicle() : (Entity)new Ped();
                     e.Position = new Vector3(float.Parse(w[1]), float.Parse(w[2]), float.Parse(w[3]));
                     World.Entities.Add(e);
+                    if (w[0] == "player") Game.Player.Character = (Ped)e;
                 }
                 else if (Enum.TryParse(line, out Keys key))
                 {
