@@ -75,8 +75,7 @@ public class Skyrim_Shout : Script
         // time to shout
         if (e.KeyCode == shout)
         {
-            System.Media.SoundPlayer FUS_ROH_DAH = new System.Media.SoundPlayer(SkyrimShout.Resource.fus_roh_dah);
-            FUS_ROH_DAH.Play();
+            new System.Media.SoundPlayer(SkyrimShout.Resource.fus_roh_dah).Play();
             // Play returns at once, so the sound keeps going during this one-second Wait and the
             // push lands after the shout has started.
             Wait(1000);
