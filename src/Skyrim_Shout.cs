@@ -95,7 +95,7 @@ public class Skyrim_Shout : Script
         }
     }
 
-    void shoutPed(Ped Player, Ped ped)
+    void shoutPed(Ped player, Ped ped)
     {
         // alls i can do to give the effect of ragdoll
         Function.Call(Hash.SET_PED_TO_RAGDOLL, ped, 8000, 8000, 0, 1, 1, 1);
@@ -106,7 +106,7 @@ public class Skyrim_Shout : Script
         ped.Velocity.Equals(shout_strength);
 
         // ForwardVector has unit length, so shout_strength alone sets the size of the push.
-        ped.ApplyForce(Player.ForwardVector * shout_strength);
+        ped.ApplyForce(player.ForwardVector * shout_strength);
 
     }
 
